@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Reflection;
 using System.Windows.Forms;
 using AxHOLTERANALYSTXLib;
 using Xunit;
@@ -17,6 +18,15 @@ namespace Tests
 			Assert.Equal("early", ax.Text);
 			ax.Font = new Font(FontFamily.GenericSerif, 17f);
 			Assert.Equal(17f, ax.Font.Size);
+		}
+
+		[Fact]
+		public void AControlOfAnotherTypeLeavesTheWrapperUnattached()
+		{
+			AxHolterAnalystX ax = new AxHolterAnalystX();
+			typeof(AxHost).GetField("instance", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(ax, new object());
+			typeof(AxHolterAnalystX).GetMethod("AttachInterfaces", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(ax, null);
+			Assert.Throws<AxHost.InvalidActiveXStateException>(() => ax.EndHolter());
 		}
 	}
 }
