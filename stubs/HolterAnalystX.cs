@@ -3,7 +3,6 @@
 // records the calls that reach it, gives back what it was handed, writes its report as plain text
 // (no PDF or JPEG renderer, no printer) and raises the control's events. It reads no ECG.
 // Compiled into the tests and the example only, not into the library.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
