@@ -140,9 +140,7 @@ namespace AxHOLTERANALYSTXLib
 				throw new AxHost.InvalidActiveXStateException("PrintReport", AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
 
-			int returnValue = (int)ocx.PrintReport( passWord, repFile, ecgFile);
-
-			return returnValue;
+			return ocx.PrintReport( passWord, repFile, ecgFile);
 		}
 
 		public virtual int SetPrinter(string printerName)
@@ -152,9 +150,7 @@ namespace AxHOLTERANALYSTXLib
 				throw new AxHost.InvalidActiveXStateException("SetPrinter", AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
 
-			int returnValue = (int)ocx.SetPrinter( printerName);
-
-			return returnValue;
+			return ocx.SetPrinter( printerName);
 		}
 
 		public virtual void UseLanbezoStorageFormat()
@@ -174,9 +170,7 @@ namespace AxHOLTERANALYSTXLib
 				throw new AxHost.InvalidActiveXStateException("GetVersion", AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
 
-			int returnValue = (int)ocx.GetVersion();
-
-			return returnValue;
+			return ocx.GetVersion();
 		}
 
 		public virtual int SetReportDataDirect(object reportDataArray)
@@ -186,9 +180,7 @@ namespace AxHOLTERANALYSTXLib
 				throw new AxHost.InvalidActiveXStateException("SetReportDataDirect", AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
 
-			int returnValue = (int)ocx.SetReportDataDirect( reportDataArray);
-
-			return returnValue;
+			return ocx.SetReportDataDirect( reportDataArray);
 		}
 
 		/// <summary>
@@ -202,9 +194,7 @@ namespace AxHOLTERANALYSTXLib
 				throw new AxHost.InvalidActiveXStateException("StartHolter", AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
 
-			int returnValue = (int)ocx.StartHolter( passWord, repFile, ecgFile, parentHandle, bToReanalyze, bToEdit);
-
-			return returnValue;
+			return ocx.StartHolter( passWord, repFile, ecgFile, parentHandle, bToReanalyze, bToEdit);
 		}
 
 		public virtual string GetInterpretation()
@@ -214,9 +204,7 @@ namespace AxHOLTERANALYSTXLib
 				throw new AxHost.InvalidActiveXStateException("GetInterpretation", AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
 
-			string returnValue = (string)ocx.GetInterpretation();
-
-			return returnValue;
+			return ocx.GetInterpretation();
 		}
 
 		public virtual string GetComments()
@@ -226,9 +214,7 @@ namespace AxHOLTERANALYSTXLib
 				throw new AxHost.InvalidActiveXStateException("GetComments", AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
 
-			string returnValue = (string)ocx.GetComments();
-
-			return returnValue;
+			return ocx.GetComments();
 		}
 
 		public virtual void SetInstitutionInfo(string strInstitutionName, string strInstitutionAddress)
@@ -248,9 +234,7 @@ namespace AxHOLTERANALYSTXLib
 				throw new AxHost.InvalidActiveXStateException("GetInstitutionName", AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
 
-			string returnValue = (string)ocx.GetInstitutionName();
-
-			return returnValue;
+			return ocx.GetInstitutionName();
 		}
 
 		public virtual string GetInstitutionAddress()
@@ -260,9 +244,7 @@ namespace AxHOLTERANALYSTXLib
 				throw new AxHost.InvalidActiveXStateException("GetInstitutionAddress", AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
 
-			string returnValue = (string)ocx.GetInstitutionAddress();
-
-			return returnValue;
+			return ocx.GetInstitutionAddress();
 		}
 
 		public virtual DateTime GetRecordingTime()
@@ -274,9 +256,7 @@ namespace AxHOLTERANALYSTXLib
 
 			// The control returns an untyped value that is unboxed to DateTime; any other type
 			// throws InvalidCastException.
-			DateTime returnValue = (DateTime)ocx.GetRecordingTime();
-
-			return returnValue;
+			return (DateTime)ocx.GetRecordingTime();
 		}
 
 		public virtual int IsPacemakerReport()
@@ -286,9 +266,7 @@ namespace AxHOLTERANALYSTXLib
 				throw new AxHost.InvalidActiveXStateException("IsPacemakerReport", AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
 
-			int returnValue = (int)ocx.IsPacemakerReport();
-
-			return returnValue;
+			return ocx.IsPacemakerReport();
 		}
 
 		public virtual void SetConfigFromFile(string pstrCommonConfig, string pstrHolterConfig)
@@ -348,9 +326,7 @@ namespace AxHOLTERANALYSTXLib
 				throw new AxHost.InvalidActiveXStateException("GetReportToPdfFile", AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
 
-			int returnValue = (int)ocx.GetReportToPdfFile( fileName, repFile, ecgFile);
-
-			return returnValue;
+			return ocx.GetReportToPdfFile( fileName, repFile, ecgFile);
 		}
 
 		/// <summary>
@@ -364,9 +340,7 @@ namespace AxHOLTERANALYSTXLib
 				throw new AxHost.InvalidActiveXStateException("GetReportToJpegFile", AxHost.ActiveXInvokeKind.MethodInvoke);
 			}
 
-			int returnValue = (int)ocx.GetReportToJpegFile( jpegFileName, resolution, compression, repFile, ecgFile);
-
-			return returnValue;
+			return ocx.GetReportToJpegFile( jpegFileName, resolution, compression, repFile, ecgFile);
 		}
 
 		protected override void CreateSink()
