@@ -444,28 +444,24 @@ namespace AxHOLTERANALYSTXLib
 
 		public virtual void Click()
 		{
-			System.EventArgs e = new System.EventArgs();
 			// The wrapper, not the multicaster, is passed as sender, so handlers see the hosted
 			// control as the event source.
-			parent.RaiseOnClickEvent(parent, e);
+			parent.RaiseOnClickEvent(parent, new EventArgs());
 		}
 
 		public virtual void HolterReportReady()
 		{
-			System.EventArgs e = new System.EventArgs();
-			parent.RaiseOnHolterReportReady(parent, e);
+			parent.RaiseOnHolterReportReady(parent, new EventArgs());
 		}
 
 		public virtual void HolterReportChanged()
 		{
-			System.EventArgs e = new System.EventArgs();
-			parent.RaiseOnHolterReportChanged(parent, e);
+			parent.RaiseOnHolterReportChanged(parent, new EventArgs());
 		}
 
 		public virtual void HolterAnalystEnding()
 		{
-			System.EventArgs e = new System.EventArgs();
-			parent.RaiseOnHolterAnalystEnding(parent, e);
+			parent.RaiseOnHolterAnalystEnding(parent, new EventArgs());
 		}
 
 	}
